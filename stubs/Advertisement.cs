@@ -7,7 +7,14 @@ namespace UnityEngine.Advertisements
     {
         static bool initialized;
 
-        public static bool isSupported => true;
+        public static bool isSupported
+        {
+            get
+            {
+                Console.WriteLine("ads supported");
+                return true;
+            }
+        }
 
         public static void Initialize(string gameId)
         {
@@ -15,7 +22,11 @@ namespace UnityEngine.Advertisements
             Console.WriteLine("ads initialize " + gameId);
         }
 
-        public static bool IsReady() => initialized;
+        public static bool IsReady()
+        {
+            Console.WriteLine("ads ready " + initialized);
+            return initialized;
+        }
 
         public static void Show(string placementId) => Console.WriteLine("ads show " + placementId);
     }
