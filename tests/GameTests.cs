@@ -149,13 +149,16 @@ public class GameTests
         Run("player moveRight", "wait 4", "player OutMove");
         for (int i = 0; i < 10 && EnemyControl.Instance._stt != EnemyControl.status.die; i++)
             Run("player AttackLeg", "player CheckAttackLeg", "player FinishAttack");
-        Assert.EndsWith("| win " + Score(), Run("enemy CallFinishDie"));
+        var won = Run("enemy CallFinishDie");
+        Assert.EndsWith("| win " + Score(), won);
+        Assert.Equal(won, Run("player AttackLeg", "player CheckAttackLeg", "player FinishAttack"));
         var player = PlayerControl.Instance;
         Assert.EndsWith("| score 0", Run("gameover Replay"));
         Assert.NotSame(player, PlayerControl.Instance);
         Run("player moveRight", "wait 4");
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < 6; i++)
             Run("enemy CheckAttackLeg");
+        Assert.Equal(0f, PlayerControl.Instance._hpControl._spr.fillAmount);
         Assert.EndsWith("| lose 0", Run("player CallFinishDie"));
         Assert.Equal("level start", Run("gameover BackToMenu"));
     }

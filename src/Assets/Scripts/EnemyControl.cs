@@ -218,6 +218,10 @@ public class EnemyControl : MonoBehaviour
 
     public void hit()
     {
+        if (_stt == EnemyControl.status.die)
+        {
+            return;
+        }
 
 
         _hp--;

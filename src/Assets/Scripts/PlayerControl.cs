@@ -81,6 +81,10 @@ public class PlayerControl : MonoBehaviour {
 
     public void hit()
     {
+        if (_stt == PlayerControl.status.die)
+        {
+            return;
+        }
 
 
         _hp--;
