@@ -1,5 +1,4 @@
 using UnityEngine;
-using SDK.Common;
 
 namespace SDK.Common {
 	internal interface IntertitialAdClient {
